@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class SmoothFollowCSharp : MonoBehaviour {
+	//camera script
+	public Transform target;
+	public float distance = 6.0f;
+	public float height = 1.5f;
+	public float heightDamping = 2.0f;
+	public float rotationDamping = 3.0f;
+	
+	
+	[AddComponentMenu("Camera-Control/Smooth Follow")]
+	void Start () 
+	{
+	}
+	// Update is called once per frame
+	void LateUpdate () 
+	{
+		// Without a target the camera stays where it is.
+		if (!target)
+			return;
+		// Calculate the current rotation angles
+		float wantedRotationAngle = target.eulerAngles.y;
+		float wantedHeight = target.position.y + height;
+		
+		float currentRotationAngle = transform.eulerAngles.y;
+		float currentHeight = transform.position.y;
+		
+		// Damp the rotation around the y-axis
+		currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
+		// Damp the height
+		currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
+		
+		// Convert the angle into a rotation
+		var currentRotation = Quaternion.Euler (0, currentRotationAngle, 0);
+		
+		// Set the position of the camera on the x-z plane to:
+		// distance meters behind the target
+		transform.position = target.position;
+		// Puts the camera distance units behind the target along its damped heading.
+		transform.position -= currentRotation * Vector3.forward * distance;
+		
+		// Set the height of the camera
+		transform.position = new Vector3(transform.position.x, currentHeight, transform.position.z);
+		
+		// Always look at the target	
+		transform.LookAt (target);
+	}
+	
+	public void Target()
+	{
+		// Moves one level down to the last child; the current target must have at least one child.
+		target = target.GetChild ((target.childCount - 1));
+	}
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+
+public class splash : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+	{
+		GoogleAnalytics.instance.LogScreen ("Splash");
+		StartCoroutine ("Delay");
+
+		// -1 is SleepTimeout.NeverSleep, so the screen stays on for the rest of the app.
+		Screen.sleepTimeout = -1;
+
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+
+	IEnumerator Delay()
+	{
+		yield return new WaitForSeconds(3f);
+		Application.LoadLevel("Main Menu");
+	}
+}
