@@ -4,13 +4,36 @@ using Xunit;
 // The engine's state is static: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts a test from a clean engine with the host's scenes, as the player would find the game.
+// Drives the host's scenes as the player would, from a clean engine.
 static class Game {
-	public static void Open(string scene)
+	public static void Reset()
 	{
 		Engine.Reset();
 		Scenes.Register();
+	}
+
+	public static void Open(string scene)
+	{
+		Reset();
+		Load(scene);
+	}
+
+	// Loads the scene and runs its first frame.
+	public static void Load(string scene)
+	{
 		Engine.Load(scene);
+		Engine.Frame();
+	}
+
+	public static void Press(string button, string argument = null)
+	{
+		Scenes.Press(button, argument);
+		Engine.Frame();
+	}
+
+	public static void Tap(float x, float y)
+	{
+		Engine.Tap(x, y);
 		Engine.Frame();
 	}
 

@@ -7,6 +7,34 @@ public static class Scenes {
 	public static void Register()
 	{
 		Engine.Scenes["Splash"] = () => Make("Splash").AddComponent<splash>();
+		Engine.Scenes["Main Menu"] = MainMenu;
+		Engine.Scenes["Level Selection"] = LevelSelection;
+	}
+
+	static void MainMenu()
+	{
+		MainMenu menu = Make("Main Menu").AddComponent<MainMenu>();
+		menu.loading = Make("Loading", null, false);
+		menu.exitDialog = Make("Exit Dialog", null, false);
+	}
+
+	// The level buttons stand in front of the camera; the screen's centre (400, 240) is on its axis.
+	static void LevelSelection()
+	{
+		GameObject camera = Make("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		LevelSelection selection = camera.AddComponent<LevelSelection>();
+		selection.loading = Make("Loading", null, false);
+		selection.backButton = Box("Back", -350, -200, 10);
+		selection.levelButton = new UnityEngine.UI.Button[10];
+		for (int i = 0; i < 10; i++)
+		{
+			GameObject button = Box("Level" + (i + 1), -300 + 150 * (i % 5), 100 - 200 * (i / 5), 10);
+			selection.levelButton[i] = button.AddComponent<UnityEngine.UI.Button>();
+			button.AddComponent<LevelSelectionButton>().maincamera = camera;
+			Make("Lock", button);
+		}
 	}
 
 	// Presses a button: calls the public method of that name on the first active behaviour that has it.
@@ -33,6 +61,14 @@ public static class Scenes {
 			if (o.GetComponent<T>() != null)
 				return o.GetComponent<T>();
 		return null;
+	}
+
+	static GameObject Box(string name, float x, float y, float z)
+	{
+		GameObject o = Make(name);
+		o.transform.localPosition = new Vector3(x, y, z);
+		o.AddComponent<BoxCollider>().size = new Vector3(100, 80, 1);
+		return o;
 	}
 
 	static GameObject Make(string name, GameObject parent = null, bool active = true)
