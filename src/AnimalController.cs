@@ -57,7 +57,7 @@ public class AnimalController : MonoBehaviour {
 			Animals [PlayerPrefs.GetInt ("AnimalLoaded")].GetComponent<waypoint> ().enabled = true;
 			count++;
 			if(count==9)
-				count++;
+				count = PlayerPrefs.GetInt("Level");
 			
 		}
 	}

@@ -9,6 +9,11 @@ public static class Scenes {
 		Engine.Scenes["Splash"] = () => Make("Splash").AddComponent<splash>();
 		Engine.Scenes["Main Menu"] = MainMenu;
 		Engine.Scenes["Level Selection"] = LevelSelection;
+		for (int n = 1; n <= 10; n++)
+		{
+			int level = n;
+			Engine.Scenes["Level" + level] = () => Level(level);
+		}
 	}
 
 	static void MainMenu()
@@ -61,6 +66,157 @@ public static class Scenes {
 			if (o.GetComponent<T>() != null)
 				return o.GetComponent<T>();
 		return null;
+	}
+
+	static readonly string[] animals = { "ELEPHANT", "LION", "FOX", "RHINOCEROS", "ZEBRA", "GOAT", "HIPPOPOTAMUS", "BEAR", "STANDARD_WOLF" };
+
+	// The truck waits at the origin facing +z on a straight road; the animals walk to it from the left,
+	// and the traffic cars loop on their own lanes far to the right.
+	static void Level(int level)
+	{
+		GameObject truck = Make("Truck");
+		truck.tag = "truck";
+		truck.AddComponent<BoxCollider>().size = new Vector3(3, 3, 8);
+		truck.AddComponent<Rigidbody>();
+		truck.AddComponent<AudioSource>();
+		waypoints route = truck.AddComponent<waypoints>();
+		route.next0 = Route("Route 0", Point(0, 30), Point(0, 60));
+		route.next = Route("Route 1", Point(0, 90), Point(0, 120));
+		route.next1 = Route("Route 2", Point(0, 150), Point(0, 180));
+		route.signals = new GameObject[7];
+		for (int i = 0; i < 7; i++)
+		{
+			route.signals[i] = At(Make("Signal " + i), i == 0 ? 0 : -60, 20 * i);
+			for (int j = 0; j < 4; j++)
+				Make("Light " + j, route.signals[i]).AddComponent<Light>().enabled = false;
+		}
+		Trigger(route.signals[0], "indi", new Vector3(6, 4, 1));
+		GameObject sign = Trigger(At(Make("Sign"), 0, 15), "sign", new Vector3(6, 4, 1));
+		Make("Board", sign).AddComponent<Animation>();
+		Trigger(At(Make("StopPoint"), 0, 165), "Untagged", new Vector3(6, 4, 4));
+		Trigger(At(Make("Stop Sign"), 20, 0), "stopSign", new Vector3(2, 4, 2));
+
+		GameObject[] cages = new GameObject[3];
+		GameObject[] doors = new GameObject[3];
+		for (int i = 0; i < 3; i++)
+		{
+			cages[i] = At(Make("Cage " + i, truck), 0, 3 - 3 * i);
+			doors[i] = Make("Door " + i, Make("Door Frame " + i, cages[i]));
+			doors[i].AddComponent<Animation>();
+		}
+		GameObject target = Make("Camera Target", truck);
+		Make("Far", target);
+
+		GameObject camera = Make("Main Camera");
+		camera.tag = "MainCamera";
+		camera.transform.localPosition = new Vector3(0, 10, -20);
+		camera.AddComponent<Camera>();
+		SmoothFollowCSharp follow = camera.AddComponent<SmoothFollowCSharp>();
+		follow.target = target.transform;
+		follow.enabled = false;
+		camera.AddComponent<Animation>();
+
+		GameObject hud = Make("HudCamera");
+		GameObject controls = Make("Controls", hud, false);
+		HudCamera hudCamera = hud.AddComponent<HudCamera>();
+		hudCamera.throttle = Make("Throttle", controls).AddComponent<UnityEngine.UI.Slider>();
+		GameObject brake = Make("Brake", controls);
+		brake.AddComponent<UnityEngine.UI.Image>();
+		hudCamera.brake = brake.AddComponent<UnityEngine.UI.Button>();
+		hudCamera.pressedBrake = new Sprite { name = "Brake Pressed" };
+		hudCamera.horn = Make("Horn", controls);
+		hudCamera.horn.AddComponent<AudioSource>().clip = new AudioClip { name = "horn" };
+		hudCamera.Engine = truck;
+		hudCamera.speed = Make("Speed", hud).AddComponent<UnityEngine.UI.Text>();
+		hudCamera.time = Make("Time", hud).AddComponent<UnityEngine.UI.Text>();
+		hudCamera.pauseMenu = Make("Pause Menu", hud, false);
+		hudCamera.transparentScreen = Make("Transparent Screen", hud, false);
+		hudCamera.loading = Make("Loading", hud, false);
+		hudCamera.volumeOn = Make("Volume On", hud);
+		hudCamera.volumeOff = Make("Volume Off", hud);
+		hudCamera.mainCamera = camera;
+		hudCamera.target = target;
+
+		GameObject holder = Make("Animals");
+		AnimalController controller = holder.AddComponent<AnimalController>();
+		controller.Animals = new GameObject[System.Math.Min(level, 9)];
+		for (int i = 0; i < controller.Animals.Length; i++)
+		{
+			GameObject animal = At(Make(animals[i], holder), -30, 3 * i);
+			animal.transform.localRotation = Quaternion.Euler(0, 90, 0);
+			animal.AddComponent<BoxCollider>();
+			animal.AddComponent<Rigidbody>();
+			animal.AddComponent<Animation>();
+			waypoint walk = animal.AddComponent<waypoint>();
+			walk.enabled = false;
+			walk.speed = 10;
+			walk.trainCages = cages;
+			Transform path = Route("Path " + i, Point(-20, 3 * i, 1), Point(-4, 3 * i, 1));
+			walk.target = new[] { path.GetChild(0), path.GetChild(1) };
+			controller.Animals[i] = animal;
+		}
+		controller.controls = controls;
+		controller.cameraControl = camera;
+		controller.cageDoors = doors;
+		controller.engine = truck;
+		controller.SkipButton = Make("Skip", hud);
+
+		for (int k = 1; k <= 4; k++)
+		{
+			float x = 100 * k, z = 50 * k;
+			GameObject car = At(Make("Car " + k), x, z - 40);
+			car.tag = "Traffic";
+			car.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
+			car.AddComponent<Rigidbody>();
+			Transform[] loop = { Route("Lane " + k + " 0", Point(x, z, 6)), Route("Lane " + k + " 1", Point(x + 40, z, 6)), Route("Lane " + k + " 2", Point(x + 40, z - 40, 6)) };
+			if (k == 1)
+				Follow(car.AddComponent<waypoints1>(), loop);
+			else if (k == 2)
+				Follow(car.AddComponent<waypoints2>(), loop);
+			else if (k == 3)
+				Follow(car.AddComponent<waypoints3>(), loop);
+			else
+				Follow(car.AddComponent<waypoints4>(), loop);
+		}
+	}
+
+	// The traffic cars' scripts are alike but for their names: their three containers are set by name.
+	static void Follow(MonoBehaviour car, Transform[] loop)
+	{
+		car.GetType().GetField("next0").SetValue(car, loop[0]);
+		car.GetType().GetField("next").SetValue(car, loop[1]);
+		car.GetType().GetField("next1").SetValue(car, loop[2]);
+	}
+
+	static GameObject Point(float x, float z, float size = 0)
+	{
+		GameObject point = At(Make("Point"), x, z);
+		point.AddComponent<BoxCollider>().size = size == 0 ? new Vector3(6, 4, 2) : new Vector3(size, 4, size);
+		point.GetComponent<BoxCollider>().isTrigger = true;
+		return point;
+	}
+
+	static Transform Route(string name, params GameObject[] points)
+	{
+		GameObject route = Make(name);
+		foreach (GameObject point in points)
+			point.transform.parent = route.transform;
+		return route.transform;
+	}
+
+	static GameObject Trigger(GameObject o, string tag, Vector3 size)
+	{
+		o.tag = tag;
+		BoxCollider box = o.AddComponent<BoxCollider>();
+		box.size = size;
+		box.isTrigger = true;
+		return o;
+	}
+
+	static GameObject At(GameObject o, float x, float z)
+	{
+		o.transform.localPosition = new Vector3(x, 0, z);
+		return o;
 	}
 
 	static GameObject Box(string name, float x, float y, float z)
