@@ -70,8 +70,8 @@ public static class Scenes {
 
 	static readonly string[] animals = { "ELEPHANT", "LION", "FOX", "RHINOCEROS", "ZEBRA", "GOAT", "HIPPOPOTAMUS", "BEAR", "STANDARD_WOLF" };
 
-	// The truck waits at the origin facing +z on a straight road; the animals walk to it from the left,
-	// and the traffic cars loop on their own lanes far to the right.
+	// The truck waits at the origin facing +z on a rectangular loop; the animals walk to it from the left,
+	// and the traffic cars loop on their own lanes far to the right, out of the truck's way.
 	static void Level(int level)
 	{
 		GameObject truck = Make("Truck");
@@ -80,21 +80,21 @@ public static class Scenes {
 		truck.AddComponent<Rigidbody>();
 		truck.AddComponent<AudioSource>();
 		waypoints route = truck.AddComponent<waypoints>();
-		route.next0 = Route("Route 0", Point(0, 30), Point(0, 60));
-		route.next = Route("Route 1", Point(0, 90), Point(0, 120));
-		route.next1 = Route("Route 2", Point(0, 150), Point(0, 180));
+		route.next0 = Route("Route 0", Point(0, 40), Point(0, 120));
+		route.next = Route("Route 1", Point(60, 120), Point(60, 40));
+		route.next1 = Route("Route 2", Point(60, -20), Point(0, -20));
 		route.signals = new GameObject[7];
 		for (int i = 0; i < 7; i++)
 		{
-			route.signals[i] = At(Make("Signal " + i), i == 0 ? 0 : -60, 20 * i);
+			route.signals[i] = At(Make("Signal " + i), i == 0 ? 0 : -60, i == 0 ? 80 : 20 * i);
 			for (int j = 0; j < 4; j++)
 				Make("Light " + j, route.signals[i]).AddComponent<Light>().enabled = false;
 		}
 		Trigger(route.signals[0], "indi", new Vector3(6, 4, 1));
 		GameObject sign = Trigger(At(Make("Sign"), 0, 15), "sign", new Vector3(6, 4, 1));
 		Make("Board", sign).AddComponent<Animation>();
-		Trigger(At(Make("StopPoint"), 0, 165), "Untagged", new Vector3(6, 4, 4));
-		Trigger(At(Make("Stop Sign"), 20, 0), "stopSign", new Vector3(2, 4, 2));
+		Trigger(At(Make("StopPoint"), 60, 10), "Untagged", new Vector3(6, 4, 4));
+		Trigger(At(Make("Stop Sign"), 30, -60), "stopSign", new Vector3(2, 4, 2));
 
 		GameObject[] cages = new GameObject[3];
 		GameObject[] doors = new GameObject[3];
@@ -163,12 +163,12 @@ public static class Scenes {
 
 		for (int k = 1; k <= 4; k++)
 		{
-			float x = 100 * k, z = 50 * k;
-			GameObject car = At(Make("Car " + k), x, z - 40);
+			float x = 100 * k, z = 200 + 60 * k;
+			GameObject car = At(Make("Car " + k), x, z + 15);
 			car.tag = "Traffic";
 			car.AddComponent<BoxCollider>().size = new Vector3(2, 2, 4);
 			car.AddComponent<Rigidbody>();
-			Transform[] loop = { Route("Lane " + k + " 0", Point(x, z, 6)), Route("Lane " + k + " 1", Point(x + 40, z, 6)), Route("Lane " + k + " 2", Point(x + 40, z - 40, 6)) };
+			Transform[] loop = { Route("Lane " + k + " 0", Point(x, z + 40)), Route("Lane " + k + " 1", Point(x + 40, z + 40), Point(x + 40, z)), Route("Lane " + k + " 2", Point(x, z)) };
 			if (k == 1)
 				Follow(car.AddComponent<waypoints1>(), loop);
 			else if (k == 2)
@@ -188,10 +188,10 @@ public static class Scenes {
 		car.GetType().GetField("next1").SetValue(car, loop[2]);
 	}
 
-	static GameObject Point(float x, float z, float size = 0)
+	static GameObject Point(float x, float z, float size = 6)
 	{
 		GameObject point = At(Make("Point"), x, z);
-		point.AddComponent<BoxCollider>().size = size == 0 ? new Vector3(6, 4, 2) : new Vector3(size, 4, size);
+		point.AddComponent<BoxCollider>().size = new Vector3(size, 4, size);
 		point.GetComponent<BoxCollider>().isTrigger = true;
 		return point;
 	}
