@@ -65,6 +65,7 @@ public class GameOver : MonoBehaviour {
 			GetComponent<AudioSource>().PlayOneShot(levelCompleteClip);
 			if(PlayerPrefs.GetInt("RateUs")==0)
 			{
+				RateUsDialogue.SetActive (true);
 			}
 			
 			//If current level is less than total level level Complete dialog and next button is true

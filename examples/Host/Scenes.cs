@@ -14,6 +14,24 @@ public static class Scenes {
 			int level = n;
 			Engine.Scenes["Level" + level] = () => Level(level);
 		}
+		Engine.Scenes["Game Over"] = GameOver;
+	}
+
+	static void GameOver()
+	{
+		GameObject screen = Make("Game Over");
+		screen.AddComponent<AudioSource>();
+		GameOver gameOver = screen.AddComponent<GameOver>();
+		gameOver.crash = Make("Crash", screen, false);
+		gameOver.timeUp = Make("Time Up", screen, false);
+		gameOver.levelComplete = Make("Level Complete", screen, false);
+		gameOver.nextButton = Make("Next", screen, false);
+		gameOver.loading = Make("Loading", screen, false);
+		gameOver.RateUsDialogue = Make("Rate Us", screen, false);
+		gameOver.earningTxt = Make("Earning", screen).AddComponent<UnityEngine.UI.Text>();
+		gameOver.timeTxt = Make("Time", screen).AddComponent<UnityEngine.UI.Text>();
+		gameOver.levelCompleteClip = new AudioClip { name = "level complete" };
+		gameOver.gameoverclip = new AudioClip { name = "game over" };
 	}
 
 	static void MainMenu()
