@@ -4,9 +4,7 @@ using Xunit;
 public class AnimalTests {
 	static AnimalController Open(int level)
 	{
-		Game.Reset();
-		PlayerPrefs.SetInt("Level", level);
-		Game.Load("Level" + level);
+		Game.Level(level);
 		return Scenes.Find<AnimalController>();
 	}
 

@@ -18,6 +18,13 @@ static class Game {
 		Load(scene);
 	}
 
+	public static void Level(int level)
+	{
+		Reset();
+		PlayerPrefs.SetInt("Level", level);
+		Load("Level" + level);
+	}
+
 	// Loads the scene and runs its first frame.
 	public static void Load(string scene)
 	{

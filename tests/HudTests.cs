@@ -5,9 +5,7 @@ using Xunit;
 public class HudTests {
 	static HudCamera Open(int level)
 	{
-		Game.Reset();
-		PlayerPrefs.SetInt("Level", level);
-		Game.Load("Level" + level);
+		Game.Level(level);
 		return Scenes.Find<HudCamera>();
 	}
 

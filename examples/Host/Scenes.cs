@@ -1,5 +1,6 @@
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 // The host's builders: for each scene the few objects its scripts read, with their fields wired as the
 // Inspector would. Art is left out.
@@ -15,23 +16,6 @@ public static class Scenes {
 			Engine.Scenes["Level" + level] = () => Level(level);
 		}
 		Engine.Scenes["Game Over"] = GameOver;
-	}
-
-	static void GameOver()
-	{
-		GameObject screen = Make("Game Over");
-		screen.AddComponent<AudioSource>();
-		GameOver gameOver = screen.AddComponent<GameOver>();
-		gameOver.crash = Make("Crash", screen, false);
-		gameOver.timeUp = Make("Time Up", screen, false);
-		gameOver.levelComplete = Make("Level Complete", screen, false);
-		gameOver.nextButton = Make("Next", screen, false);
-		gameOver.loading = Make("Loading", screen, false);
-		gameOver.RateUsDialogue = Make("Rate Us", screen, false);
-		gameOver.earningTxt = Make("Earning", screen).AddComponent<UnityEngine.UI.Text>();
-		gameOver.timeTxt = Make("Time", screen).AddComponent<UnityEngine.UI.Text>();
-		gameOver.levelCompleteClip = new AudioClip { name = "level complete" };
-		gameOver.gameoverclip = new AudioClip { name = "game over" };
 	}
 
 	static void MainMenu()
@@ -50,11 +34,11 @@ public static class Scenes {
 		LevelSelection selection = camera.AddComponent<LevelSelection>();
 		selection.loading = Make("Loading", null, false);
 		selection.backButton = Box("Back", -350, -200, 10);
-		selection.levelButton = new UnityEngine.UI.Button[10];
+		selection.levelButton = new Button[10];
 		for (int i = 0; i < 10; i++)
 		{
 			GameObject button = Box("Level" + (i + 1), -300 + 150 * (i % 5), 100 - 200 * (i / 5), 10);
-			selection.levelButton[i] = button.AddComponent<UnityEngine.UI.Button>();
+			selection.levelButton[i] = button.AddComponent<Button>();
 			button.AddComponent<LevelSelectionButton>().maincamera = camera;
 			Make("Lock", button);
 		}
@@ -137,16 +121,16 @@ public static class Scenes {
 		GameObject hud = Make("HudCamera");
 		GameObject controls = Make("Controls", hud, false);
 		HudCamera hudCamera = hud.AddComponent<HudCamera>();
-		hudCamera.throttle = Make("Throttle", controls).AddComponent<UnityEngine.UI.Slider>();
+		hudCamera.throttle = Make("Throttle", controls).AddComponent<Slider>();
 		GameObject brake = Make("Brake", controls);
-		brake.AddComponent<UnityEngine.UI.Image>();
-		hudCamera.brake = brake.AddComponent<UnityEngine.UI.Button>();
+		brake.AddComponent<Image>();
+		hudCamera.brake = brake.AddComponent<Button>();
 		hudCamera.pressedBrake = new Sprite { name = "Brake Pressed" };
 		hudCamera.horn = Make("Horn", controls);
 		hudCamera.horn.AddComponent<AudioSource>().clip = new AudioClip { name = "horn" };
 		hudCamera.Engine = truck;
-		hudCamera.speed = Make("Speed", hud).AddComponent<UnityEngine.UI.Text>();
-		hudCamera.time = Make("Time", hud).AddComponent<UnityEngine.UI.Text>();
+		hudCamera.speed = Make("Speed", hud).AddComponent<Text>();
+		hudCamera.time = Make("Time", hud).AddComponent<Text>();
 		hudCamera.pauseMenu = Make("Pause Menu", hud, false);
 		hudCamera.transparentScreen = Make("Transparent Screen", hud, false);
 		hudCamera.loading = Make("Loading", hud, false);
@@ -196,6 +180,23 @@ public static class Scenes {
 			else
 				Follow(car.AddComponent<waypoints4>(), loop);
 		}
+	}
+
+	static void GameOver()
+	{
+		GameObject screen = Make("Game Over");
+		screen.AddComponent<AudioSource>();
+		GameOver gameOver = screen.AddComponent<GameOver>();
+		gameOver.crash = Make("Crash", screen, false);
+		gameOver.timeUp = Make("Time Up", screen, false);
+		gameOver.levelComplete = Make("Level Complete", screen, false);
+		gameOver.nextButton = Make("Next", screen, false);
+		gameOver.loading = Make("Loading", screen, false);
+		gameOver.RateUsDialogue = Make("Rate Us", screen, false);
+		gameOver.earningTxt = Make("Earning", screen).AddComponent<Text>();
+		gameOver.timeTxt = Make("Time", screen).AddComponent<Text>();
+		gameOver.levelCompleteClip = new AudioClip { name = "level complete" };
+		gameOver.gameoverclip = new AudioClip { name = "game over" };
 	}
 
 	// The traffic cars' scripts are alike but for their names: their three containers are set by name.

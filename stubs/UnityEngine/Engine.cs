@@ -66,7 +66,7 @@ namespace UnityEngine
 					Send(b, "Awake");
 				}
 			foreach (MonoBehaviour b in Behaviours())
-				if (b.enabled && !b.started)
+				if (b.awoken && b.enabled && !b.started)
 				{
 					b.started = true;
 					Send(b, "Start");
