@@ -25,12 +25,9 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			Objects.Clear();
-			routines.Clear();
-			Physics.Clear();
+			ClearScene();
 			Lines.Clear();
 			PlayerPrefs.values.Clear();
-			pending = null;
 			Application.loadedLevelName = null;
 			frame = 0;
 			clock = 0;
@@ -43,15 +40,20 @@ namespace UnityEngine
 		// Every object and coroutine of the old scene is gone; the builder of the new one makes its objects.
 		public static void Load(string name)
 		{
-			Objects.Clear();
-			routines.Clear();
-			Physics.Clear();
-			pending = null;
+			ClearScene();
 			Application.loadedLevelName = name;
 			Log("load scene " + name);
 			Action build;
 			if (Scenes.TryGetValue(name, out build))
 				build();
+		}
+
+		static void ClearScene()
+		{
+			Objects.Clear();
+			routines.Clear();
+			Physics.Clear();
+			pending = null;
 		}
 
 		public static void Frame()

@@ -43,7 +43,7 @@ namespace UnityEngine
 	public static class Physics {
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		internal static List<Collider> Colliders()
+		static List<Collider> Colliders()
 		{
 			List<Collider> all = new List<Collider>();
 			foreach (GameObject o in Engine.Objects)
