@@ -9,8 +9,8 @@ public class splash : MonoBehaviour {
 		GoogleAnalytics.instance.LogScreen ("Splash");
 		StartCoroutine ("Delay");
 
-		// -1 is SleepTimeout.NeverSleep, so the screen stays on for the rest of the app.
-		Screen.sleepTimeout = -1;
+		// The screen stays on for the rest of the app.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 	}
 	

@@ -51,6 +51,10 @@ namespace UnityEngine
 		}
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public enum RuntimePlatform { Android = 11 }
 
 	public static class Application {
