@@ -57,7 +57,7 @@ public class HudCamera : MonoBehaviour {
 			volumeOff.SetActive(false);
 		}
 
-		cameraScript = (SmoothFollowCSharp)mainCamera.GetComponent("SmoothFollowCSharp");
+		cameraScript = mainCamera.GetComponent<SmoothFollowCSharp>();
 
 	}
 

@@ -59,11 +59,6 @@ namespace UnityEngine
 			return components.OfType<T>().ToArray();
 		}
 
-		public Component GetComponent(string typeName)
-		{
-			return components.Find(c => c.GetType().Name == typeName);
-		}
-
 		public static GameObject Find(string name)
 		{
 			return Engine.Objects.Find(o => o.name == name && o.activeInHierarchy);
