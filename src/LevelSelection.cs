@@ -98,8 +98,6 @@ public class LevelSelection : MonoBehaviour {
 		//Set Level back to default
 		for (int i = 0; i < levelButton.Length; i++)
 		{
-			int num = i + 1;
-
 			levelButton [i].transform.localScale = new Vector3 (1f, 1f, 1f);
 		}
 	}

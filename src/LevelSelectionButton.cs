@@ -26,7 +26,6 @@ public class LevelSelectionButton : MonoBehaviour {
 	public void GetName()
 	{
 		// The object name must end in the level number, e.g. "Level7".
-		string LValue =	this.gameObject.name; 
-		levelSelectionObj.LoadLevel(LValue);
+		levelSelectionObj.LoadLevel(this.gameObject.name);
 	}
 }

@@ -9,13 +9,13 @@ public class Utils {
 	public static float getX(float valX)
 	{
 		float ratioX = ((valX/800f) * 100) ;
-		return (float)(((float)(ratioX /100)) * Screen.width) ;
+		return (ratioX /100) * Screen.width ;
 	}
 	
 	public static float getY(float valY)
 	{
 		float ratioY = ((valY/480f) * 100) ;
-		return (float)(((float)(ratioY /100)) * Screen.height) ;
+		return (ratioY /100) * Screen.height ;
 	}
 	
 	public bool isBackKeyPressed()
