@@ -21,7 +21,7 @@ public class waypoints : MonoBehaviour {
 
 	RaycastHit hit;
 
-	float inc = 0.3f;
+	float rayHeight = 0.3f;
 
 	public Vector3 fwd;
 	int nextSignal = 0;
@@ -53,7 +53,7 @@ public class waypoints : MonoBehaviour {
 		temp = target.GetChild(waypoint).transform;
 		// The ray starts 0.3 units up so it does not begin inside the ground, and reaches 500
 		// units ahead.
-		if (Physics.Raycast(transform.position + (Vector3.up * inc), transform.forward, out hit,500f))  
+		if (Physics.Raycast(transform.position + (Vector3.up * rayHeight), transform.forward, out hit,500f))  
 		{
 			// Any of these tags or mesh names ahead makes the car brake; other hits are treated as
 			// a clear road.

@@ -18,7 +18,7 @@ public class waypoints4 : MonoBehaviour {
 	public Transform temp;
 	RaycastHit hit;
 
-	float inc = 0.3f;
+	float rayHeight = 0.3f;
 
 	public Vector3 fwd;
 
@@ -37,7 +37,7 @@ public class waypoints4 : MonoBehaviour {
 		
 		// The ray is raised 0.3 units and reaches 500 units; only the listed tags or names cause
 		// braking.
-		if (Physics.Raycast(transform.position + (Vector3.up * inc), transform.forward, out hit,500f)) {
+		if (Physics.Raycast(transform.position + (Vector3.up * rayHeight), transform.forward, out hit,500f)) {
 			if (hit.collider.tag == "Collider" || hit.collider.tag == "Traffic" || hit.collider.tag == "truck" || hit.collider.tag == "back" || hit.collider.name == "polySurface5" || hit.collider.name == "polySurface26" || hit.collider.name == "polySurface6" || hit.collider.name == "apolySurface27" ) {
 				Debug.Log(hit.collider.gameObject.name);
 				move (false);
