@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /*
- * This Scipt attached to Animal smanager and call SetAnimal after
+ * This Script is attached to the Animals manager and calls SetAnimals after
  * every animal is Loaded
  */
 

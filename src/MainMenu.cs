@@ -34,7 +34,7 @@ public class MainMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		//Show Exit Dialgue when Physical RunningActivity button is pressed.
+		//Show Exit Dialogue when the physical Back button is pressed.
 		if (Input.GetKey(KeyCode.Escape))
 		{
 			exitDialog.SetActive(true);
